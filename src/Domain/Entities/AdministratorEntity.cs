@@ -1,0 +1,12 @@
+namespace Ralrotix.Domain.Entities
+{
+    public enum LoginUserStatuses
+    {
+        InvalidCredentials,
+        Success,
+        AccountNoVerify,
+        AccountPasswordPending,
+        AccountBanned,
+        UnknownError = 100
+    }
+}
