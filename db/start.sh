@@ -7,14 +7,13 @@ if ! command -v mariadbd >/dev/null 2>&1; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q mariadb-server
 fi
-if ! mariadb-admin ping >/dev/null 2>&1; then
-    mkdir -p /run/mysqld
-    chown mysql:mysql /run/mysqld
-    mysqld_safe >/dev/null 2>&1 &
-    for i in $(seq 1 60); do
-        mariadb-admin ping >/dev/null 2>&1 && break
-        sleep 1
-    done
-fi
+mkdir -p /run/mysqld
+chown mysql:mysql /run/mysqld
+# mysqld_safe gives up while a killed server is still exiting: start it again until the server answers
+for i in $(seq 1 60); do
+    mariadb-admin ping >/dev/null 2>&1 && break
+    pgrep -x mysqld_safe >/dev/null || (mysqld_safe >/dev/null 2>&1 &)
+    sleep 1
+done
 mariadb-admin ping >/dev/null
 mariadb -u root < schema.sql
