@@ -69,12 +69,14 @@ namespace Ralrotix.Domain.Tests
             entity.RealName = "李四";
             entity.Password = "changed";
             entity.isLock = true;
+            entity.isVerify = false;
 
             Assert.True(_service.Update(entity));
             AdministratorEntity saved = _service.GetEntity(entity.AdministratorID);
             Assert.Equal("李四", saved.RealName);
             Assert.Equal("changed", saved.Password);
             Assert.True(saved.isLock);
+            Assert.False(saved.isVerify);
         }
 
         [Fact]
