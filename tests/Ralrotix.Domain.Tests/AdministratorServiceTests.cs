@@ -48,7 +48,7 @@ namespace Ralrotix.Domain.Tests
             Assert.Equal(id, _service.GetEntity("a@example.org").AdministratorID);
             Assert.Null(_service.GetEntity("nobody@example.org"));
 
-            Add("a@example.org", 2);
+            Assert.Equal(0, Add("a@example.org", 2));
             Assert.Equal(1, _service.GetListCount());
         }
 
@@ -88,6 +88,8 @@ namespace Ralrotix.Domain.Tests
             Assert.True(_service.GetEntity(a).isLock);
             Assert.True(_service.GetEntity(b).isLock);
             Assert.False(_service.GetEntity(c).isLock);
+            Assert.True(_service.Update("RealName", "O'Brien", c));
+            Assert.Equal("O'Brien", _service.GetEntity(c).RealName);
         }
 
         [Fact]

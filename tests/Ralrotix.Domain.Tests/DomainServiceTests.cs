@@ -35,7 +35,7 @@ namespace Ralrotix.Domain.Tests
             Assert.Equal(id, _service.GetEntity("example.org").DomainID);
             Assert.Null(_service.GetEntity("example.net"));
 
-            Add("example.org", 2);
+            Assert.Equal(0, Add("example.org", 2));
             Assert.Equal(1, _service.GetListCount());
         }
 
@@ -60,7 +60,7 @@ namespace Ralrotix.Domain.Tests
 
             Assert.True(_service.Update(entity));
             Assert.Equal("example.edu", _service.GetEntity(a).DomainUrl);
-            Assert.True(_service.Update("CreatedTime", "'2025-06-01'", b, c));
+            Assert.True(_service.Update("CreatedTime", "2025-06-01", b, c));
             Assert.Equal(2, _service.GetListCount("CreatedTime = '2025-06-01'"));
             Assert.Equal(new DateTime(2026, 1, 1, 8, 30, 0), _service.GetEntity(a).CreatedTime);
         }

@@ -53,7 +53,7 @@ namespace Ralrotix.Domain.Repositories
             strSql.Append(" FROM administrator_administrators");
             strSql.Append(" WHERE Email = ?Email");
             strSql.Append(" );");
-            strSql.Append(" SELECT LAST_INSERT_ID();");
+            strSql.Append(" SELECT IF(ROW_COUNT() > 0, LAST_INSERT_ID(), 0);");
 
             MySqlParameter[] param = 
 			{
@@ -160,10 +160,15 @@ namespace Ralrotix.Domain.Repositories
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" UPDATE administrator_administrators SET ");
-            strSql.AppendFormat(" {0} = {1}", ColumnName, ColumnValue);
+            strSql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
             strSql.AppendFormat(" WHERE AdministratorID IN {0}", tValue.ToString());
+            // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
+            long number;
+            MySqlParameter[] param = 
+			{
+					new MySqlParameter("?ColumnValue", long.TryParse(ColumnValue, out number) && number.ToString() == ColumnValue ? (object)number : ColumnValue)};
 
-            return MySQLPlus.ExecuteNonQuery(strSql) > 0;
+            return MySQLPlus.ExecuteNonQuery(strSql, param) > 0;
         }
         #endregion
 

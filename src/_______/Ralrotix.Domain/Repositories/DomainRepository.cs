@@ -58,7 +58,7 @@ namespace Ralrotix.Domain.Repositories
             mySql.Append(" FROM domain_domains");
             mySql.Append(" WHERE DomainUrl = ?DomainUrl");
             mySql.Append(" );");
-            mySql.Append(" SELECT LAST_INSERT_ID();");
+            mySql.Append(" SELECT IF(ROW_COUNT() > 0, LAST_INSERT_ID(), 0);");
             MySqlParameter[] parameters = new MySqlParameter[]{
 					new MySqlParameter("?DomainUrl", MySqlDbType.VarChar,128),
                     new MySqlParameter("?CreatedTime", MySqlDbType.DateTime)
@@ -126,10 +126,15 @@ namespace Ralrotix.Domain.Repositories
 
             StringBuilder mySql = new StringBuilder();
             mySql.Append(" UPDATE domain_domains SET ");
-            mySql.AppendFormat(" {0} = {1}",ColumnName,ColumnValue);
+            mySql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
             mySql.AppendFormat(" WHERE DomainID IN {0}", strSql.ToString());
+            // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
+            long number;
+            MySqlParameter[] parameters = new MySqlParameter[]{
+					new MySqlParameter("?ColumnValue", long.TryParse(ColumnValue, out number) && number.ToString() == ColumnValue ? (object)number : ColumnValue)
+                    };
 
-            return MySQLPlus.ExecuteNonQuery(mySql) > 0;
+            return MySQLPlus.ExecuteNonQuery(mySql, parameters) > 0;
         }
 
         /// <summary>
