@@ -43,14 +43,14 @@ namespace Ralrotix.Domain.Services
         }
 
         /// <summary>
-        /// 根据UserID，批量删除一条数据
+        /// 根据DomainID，批量删除一条数据
         /// </summary>
-        /// <param name="UserID">'1','2','3'</param>
-        public bool Delete(params int[] UserID)
+        /// <param name="DomainID">'1','2','3'</param>
+        public bool Delete(params int[] DomainID)
         {
-            if (UserID.Length == 0)
+            if (DomainID.Length == 0)
                 return false;
-            return _repository.Delete(UserID);
+            return _repository.Delete(DomainID);
         }
 
         /// <summary>
@@ -65,27 +65,27 @@ namespace Ralrotix.Domain.Services
         /// <summary>
         /// 更新一个列的值
         /// </summary>
-        public bool Update(string ColumnName, string ColumnValue, params int[] UserID)
+        public bool Update(string ColumnName, string ColumnValue, params int[] DomainID)
         {
-            return _repository.Update(ColumnName, ColumnValue, UserID);
+            return _repository.Update(ColumnName, ColumnValue, DomainID);
         }
 
         /// <summary>
         /// 获得DomainEntity实体
         /// </summary>
-        /// <param name="UserID">域ID</param>
+        /// <param name="DomainID">域ID</param>
         /// <returns></returns>
-        public DomainEntity GetEntity(int UserID)
+        public DomainEntity GetEntity(int DomainID)
         {
-            return _repository.GetEntity(UserID);
+            return _repository.GetEntity(DomainID);
         }
 
         /// <summary>
         /// 根据域名，查询一个实体对象
         /// </summary>
-        public DomainEntity GetEntity(string Email)
+        public DomainEntity GetEntity(string DomainUrl)
         {
-            return _repository.GetEntity(Email);
+            return _repository.GetEntity(DomainUrl);
         }
 
         /// <summary>
