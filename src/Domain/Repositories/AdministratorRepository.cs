@@ -88,15 +88,15 @@ namespace Ralrotix.Domain.Repositories
         /// </summary>
         internal bool Delete(params int[] AdministratorID)
         {
-            StringBuilder tValue = new StringBuilder("(");
-            foreach (int t in AdministratorID)
-                tValue.AppendFormat("{0},", t.ToString());
-            if (tValue.Length > 1) tValue.Length -= 1;
-            tValue.Append(")");
+            StringBuilder idList = new StringBuilder("(");
+            foreach (int id in AdministratorID)
+                idList.AppendFormat("{0},", id.ToString());
+            if (idList.Length > 1) idList.Length -= 1;
+            idList.Append(")");
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" DELETE FROM administrator_administrators");
-            strSql.AppendFormat(" WHERE AdministratorID IN {0}", tValue.ToString());
+            strSql.AppendFormat(" WHERE AdministratorID IN {0}", idList.ToString());
 
             return MySQLPlus.ExecuteNonQuery(strSql) > 0;
         }
@@ -152,16 +152,16 @@ namespace Ralrotix.Domain.Repositories
         /// </summary>
         public bool Update(string ColumnName, string ColumnValue, params int[] AdministratorID)
         {
-            StringBuilder tValue = new StringBuilder("(");
-            foreach (int t in AdministratorID)
-                tValue.AppendFormat("{0},", t.ToString());
-            if (tValue.Length > 1) tValue.Length -= 1;
-            tValue.Append(")");
+            StringBuilder idList = new StringBuilder("(");
+            foreach (int id in AdministratorID)
+                idList.AppendFormat("{0},", id.ToString());
+            if (idList.Length > 1) idList.Length -= 1;
+            idList.Append(")");
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" UPDATE administrator_administrators SET ");
             strSql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
-            strSql.AppendFormat(" WHERE AdministratorID IN {0}", tValue.ToString());
+            strSql.AppendFormat(" WHERE AdministratorID IN {0}", idList.ToString());
             // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
             long number;
             MySqlParameter[] param = 

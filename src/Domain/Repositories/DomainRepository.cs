@@ -77,15 +77,15 @@ namespace Ralrotix.Domain.Repositories
         /// <param name="DomainID">'1','2','3'</param>
         internal bool Delete(params int[] DomainID)
         {
-            StringBuilder strSql = new StringBuilder("(");
+            StringBuilder idList = new StringBuilder("(");
             foreach (int id in DomainID)
-                strSql.AppendFormat("{0},", id.ToString());
-            if (strSql.Length > 1) strSql.Length -= 1;
-            strSql.Append(")");
+                idList.AppendFormat("{0},", id.ToString());
+            if (idList.Length > 1) idList.Length -= 1;
+            idList.Append(")");
 
             StringBuilder mySql = new StringBuilder();
             mySql.Append(" DELETE FROM domain_domains");
-            mySql.AppendFormat(" WHERE DomainID IN {0}", strSql.ToString());
+            mySql.AppendFormat(" WHERE DomainID IN {0}", idList.ToString());
 
             return MySQLPlus.ExecuteNonQuery(mySql) > 0;
         }
@@ -118,16 +118,16 @@ namespace Ralrotix.Domain.Repositories
         /// </summary>
         public bool Update(string ColumnName, string ColumnValue, params int[] DomainID)
         {
-            StringBuilder strSql = new StringBuilder("(");
+            StringBuilder idList = new StringBuilder("(");
             foreach (int id in DomainID)
-                strSql.AppendFormat("{0},", id.ToString());
-            if (strSql.Length > 1) strSql.Length -= 1;
-            strSql.Append(")");
+                idList.AppendFormat("{0},", id.ToString());
+            if (idList.Length > 1) idList.Length -= 1;
+            idList.Append(")");
 
             StringBuilder mySql = new StringBuilder();
             mySql.Append(" UPDATE domain_domains SET ");
             mySql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
-            mySql.AppendFormat(" WHERE DomainID IN {0}", strSql.ToString());
+            mySql.AppendFormat(" WHERE DomainID IN {0}", idList.ToString());
             // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
             long number;
             MySqlParameter[] parameters = new MySqlParameter[]{
