@@ -158,12 +158,10 @@ namespace Ralrotix.Domain.Repositories
             {
                 if (reader.Read())
                 {
-                    DomainEntity domain = new DomainEntity();
-                    domain.DomainID = reader.IsDBNull(0) ? 0 : reader.GetInt32(0);
-                    domain.DomainUrl = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
-                    domain.CreatedTime = reader.IsDBNull(2) ? DateTime.Now : reader.GetDateTime(2);
-                    
-                    entity = domain;
+                    entity = new DomainEntity();
+                    entity.DomainID = reader.IsDBNull(0) ? 0 : reader.GetInt32(0);
+                    entity.DomainUrl = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
+                    entity.CreatedTime = reader.IsDBNull(2) ? DateTime.Now : reader.GetDateTime(2);
                 }
             }
             return entity;
@@ -188,12 +186,10 @@ namespace Ralrotix.Domain.Repositories
             {
                 if (reader.Read())
                 {
-                    DomainEntity domain = new DomainEntity();
-                    domain.DomainID = reader.IsDBNull(0) ? 0 : reader.GetInt32(0);
-                    domain.DomainUrl = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
-                    domain.CreatedTime = reader.IsDBNull(2) ? DateTime.Now : reader.GetDateTime(2);
-
-                    entity = domain;
+                    entity = new DomainEntity();
+                    entity.DomainID = reader.IsDBNull(0) ? 0 : reader.GetInt32(0);
+                    entity.DomainUrl = reader.IsDBNull(1) ? string.Empty : reader.GetString(1);
+                    entity.CreatedTime = reader.IsDBNull(2) ? DateTime.Now : reader.GetDateTime(2);
                 }
             }
             return entity;

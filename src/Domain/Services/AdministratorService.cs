@@ -156,8 +156,7 @@ namespace Ralrotix.Domain.Services
         /// </summary>
         public DataTable GetDataTable()
         {
-            DataTable dt = _repository.GetDataTable();
-            return dt;
+            return _repository.GetDataTable();
         }
 
         #endregion 方法
