@@ -69,6 +69,15 @@ namespace Ralrotix.Utility
         }
 
         /// <summary>
+        /// 按文本值创建参数：整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
+        /// </summary>
+        public static MySqlParameter ValueParameter(string name, string value)
+        {
+            long number;
+            return new MySqlParameter(name, long.TryParse(value, out number) && number.ToString() == value ? (object)number : value);
+        }
+
+        /// <summary>
         /// 执行查询，返回 DataTable
         /// </summary>
         public static DataTable ExecuteDataTable(StringBuilder strSql)

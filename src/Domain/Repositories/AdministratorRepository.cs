@@ -162,13 +162,8 @@ namespace Ralrotix.Domain.Repositories
             strSql.Append(" UPDATE administrator_administrators SET ");
             strSql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
             strSql.AppendFormat(" WHERE AdministratorID IN {0}", idList.ToString());
-            // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
-            long number;
-            MySqlParameter[] param = 
-			{
-					new MySqlParameter("?ColumnValue", long.TryParse(ColumnValue, out number) && number.ToString() == ColumnValue ? (object)number : ColumnValue)};
 
-            return MySQLPlus.ExecuteNonQuery(strSql, param) > 0;
+            return MySQLPlus.ExecuteNonQuery(strSql, MySQLPlus.ValueParameter("?ColumnValue", ColumnValue)) > 0;
         }
         #endregion
 

@@ -128,13 +128,8 @@ namespace Ralrotix.Domain.Repositories
             mySql.Append(" UPDATE domain_domains SET ");
             mySql.AppendFormat(" `{0}` = ?ColumnValue", ColumnName.Replace("`", "``"));
             mySql.AppendFormat(" WHERE DomainID IN {0}", idList.ToString());
-            // 整数按数值传入（如 BIT 列的 1、0），其余按字符串传入
-            long number;
-            MySqlParameter[] parameters = new MySqlParameter[]{
-					new MySqlParameter("?ColumnValue", long.TryParse(ColumnValue, out number) && number.ToString() == ColumnValue ? (object)number : ColumnValue)
-                    };
 
-            return MySQLPlus.ExecuteNonQuery(mySql, parameters) > 0;
+            return MySQLPlus.ExecuteNonQuery(mySql, MySQLPlus.ValueParameter("?ColumnValue", ColumnValue)) > 0;
         }
 
         /// <summary>
